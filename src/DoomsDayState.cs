@@ -1,0 +1,25 @@
+using Cysharp.Threading.Tasks;
+using UnityEngine;
+
+class DoomsDayState : StateScript
+{
+    int n = 0;
+    public override async UniTask endTask(StateArgs args)
+    {
+        BattleStatus st = args.target.battleStatus;
+
+        if (n == 4)
+        {
+            await args.ui.showLog("DoomsDayの遅延効果発動！");
+
+            Magic mag = (Magic)MagicList.getData("DoomsDaySub").getInstance();
+            ActionArgs ardex = new ActionArgs(new Task(mag, args.state.user, args.target, null, null), args.timeline, args.ui);
+            await mag.exec(ardex);
+
+            st.RemState(args.state);
+        }
+        n++;
+
+        await UniTask.Yield();
+    }
+}

@@ -1,0 +1,36 @@
+using Cysharp.Threading.Tasks;
+using UnityEngine;
+
+class Pinaka : MagicScript
+{
+    public override TargetType targetType
+    {
+        get { return TargetType.Enemy; }
+    }
+
+    public override async UniTask beforeExec(ActionArgs args)
+    {
+        int i = 0;
+        foreach (var task in args.timeline.tasks.ToArray())
+        {
+            if (args.task == task && i > 0)
+            {
+                args.timeline.tasks[i] = args.timeline.tasks[i - 1];
+                args.timeline.tasks[i].time = args.timeline.tasks[i - 1].time;
+                args.timeline.tasks[i - 1] = args.task;
+                args.timeline.tasks[i - 1].time = args.task.time;
+                break;
+            }
+            i++;
+        }
+
+        await UniTask.DelayFrame(1); //デバッグ用は何も処理しないのでディレイ
+        Debug.Log("先手必勝！ピナーカの効果によりタイムラインが書き換えられた！");
+        await args.ui.showLog("先手必勝！ピナーカの効果によりタイムラインが書き換えられた！");
+    }
+    public override async UniTask exec(ActionArgs args)
+    {
+        await args.ui.showLog("シヴァの一撃が巻き起こる！");
+        await args.task.target.singleDamage(args.task, args.ui);
+    }
+}

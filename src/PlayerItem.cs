@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class PlayerItem
+{
+    [SerializeField] public ActionData Item;
+}

@@ -1,0 +1,42 @@
+using Cysharp.Threading.Tasks;
+using UnityEngine;
+
+class RaiseDebuffState : StateScript
+{
+    int n = 0;
+    int buff = 0;
+    int mbuff = 0;
+
+    public override async UniTask endTask(StateArgs args)
+    {
+        await args.ui.showLog("全防御20%ダウン");
+
+        BattleStatus st = args.target.battleStatus;
+
+        if (n == 0)
+        {
+            buff = (int)(st.Dfn * 0.2f);
+            mbuff = (int)(st.Mdfn * 0.2f);
+            int bt = st.Dfn;
+            int bt1 = st.Mdfn;
+
+            st.Dfn -= buff;
+            st.Mdfn -= mbuff;
+            buff = bt - st.Dfn;
+            mbuff = bt1 - st.Mdfn;
+        }
+
+        n++;
+    }
+
+    public override async UniTask endTurn(StateArgs args)
+    {
+        await args.ui.showLog("全防御20%ダウン解除");
+
+        BattleStatus st = args.target.battleStatus;
+        st.Dfn += buff;
+        st.Mdfn += mbuff;
+        st.RemState(args.state);
+    }
+
+}

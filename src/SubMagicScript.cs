@@ -1,0 +1,4 @@
+public abstract class SubMagicScript : SkillScript
+{
+    public override TargetType targetType => TargetType.Self;
+}

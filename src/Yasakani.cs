@@ -1,0 +1,39 @@
+using UnityEngine;
+using Cysharp.Threading.Tasks;
+
+class Yasakani : MagicScript
+{
+    public override TargetType targetType
+    {
+        get { return TargetType.Enemy; }
+    }
+
+    public override async UniTask beforeExec(ActionArgs args)
+    {
+        int i = 0;
+        foreach (var task in args.timeline.tasks.ToArray())
+        {
+            if (args.task == task && i > 0)
+            {
+                args.timeline.tasks[i] = args.timeline.tasks[i - 1];
+                args.timeline.tasks[i].time = args.timeline.tasks[i - 1].time;
+                args.timeline.tasks[i - 1] = args.task;
+                args.timeline.tasks[i - 1].time = args.task.time;
+                break;
+            }
+            i++;
+        }
+
+        await UniTask.DelayFrame(1); //デバッグ用は何も処理しないのでディレイ
+        Debug.Log("先手必勝！ヤサカニの効果によりタイムラインが書き換えられた！");
+        await args.ui.showLog("先手必勝！ヤサカニの効果によりタイムラインが書き換えられた！");
+    }
+    public override async UniTask exec(ActionArgs args)
+    {
+        await args.ui.showLog("神器の力を再現する！");
+        await args.task.target.singleDamage(args.task, args.ui);
+        StateData state = StateList.getData("YasakaniState");
+        State state1 = new State(args.task.user, state, null);
+        args.task.user.battleStatus.AddState(state1);
+    }
+}
