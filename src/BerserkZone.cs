@@ -25,7 +25,7 @@ class BerserkZone : AttackScript
 	/// <param name="args">引数</param>
 	public override async UniTask exec(ActionArgs args){
 
-		BattleUI ui = args.ui;
+		UI ui = args.ui;
 		Actor user = args.task.user;
 		Actor target = args.task.target;
 		BattleStatus status = user.battleStatus;

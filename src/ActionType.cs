@@ -1,0 +1,6 @@
+public enum ActionType
+{
+    Attack,
+    Magic,
+    Item
+}

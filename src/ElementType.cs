@@ -1,0 +1,7 @@
+public enum ElementType
+{
+    Nomal,
+    Burn,
+    Crystal,
+    Flow
+}

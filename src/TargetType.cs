@@ -1,0 +1,7 @@
+public enum TargetType
+{
+    Enemy,
+    AllEnemies,
+    Self,
+    AllFriends
+}

@@ -1,0 +1,61 @@
+// Test helpers: the scenes of the start, driven frame by frame on the engine stand-in, no sleeping.
+using System;
+using System.Linq;
+using Cysharp.Threading.Tasks;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public static class Play
+{
+    static Play()
+    {
+        Debug.toConsole = false;
+        Scenes.Register();
+    }
+
+    // The six list assets, loaded as the scenes' LoadActionData has the engine load them.
+    public static void Data()
+    {
+        foreach (var name in new[] { "SubMagicList", "MagicList", "AttackList", "StateList", "MonsterData", "PlayerData" })
+            Assets.Load(name);
+    }
+
+    public static void Scene(string name)
+    {
+        Engine.Reset();
+        Engine.LoadScene(name);
+    }
+
+    public static void Frames(int count)
+    {
+        for (var i = 0; i < count; i++) Engine.Frame(0.05f);
+    }
+
+    public static void Press(KeyCode key)
+    {
+        Input.SetKey(key, true);
+        Frames(2);
+        Input.SetKey(key, false);
+        Frames(2);
+    }
+
+    public static bool Until(Func<bool> done, int frames = 20000)
+    {
+        for (var i = 0; i < frames && !done(); i++) Engine.Frame(0.05f);
+        return done();
+    }
+
+    public static void Run(Func<UniTask> job)
+    {
+        var task = default(UniTask);
+        Engine.Invoke(() => task = job());
+        Assert.True(Until(() => task.GetAwaiter().IsCompleted));
+        task.GetAwaiter().GetResult();
+    }
+
+    public static string Screen => string.Join("\n", Program.Screen());
+
+    public static bool Logged(string text) => Debug.logged.Any(l => l.Contains(text));
+}
