@@ -20,6 +20,11 @@ public class Player : Actor
             skills.addAction(action);
         }
 
+        foreach (var item in param.items)
+        {
+            items.addAction(new Item(item.Item));
+        }
+
         status.Atk = param.atk;
         status.Dfn = param.dfn;
         status.Mdfn = param.mdfn;

@@ -6,6 +6,7 @@ public class PlayerParam
 {
     public string name;
     public List<SkillParam> skills;
+    public List<PlayerItem> items;
     public int atk;
     public int dfn;
     public int matk;

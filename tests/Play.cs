@@ -22,9 +22,25 @@ public static class Play
             Assets.Load(name);
     }
 
+    public static TeamData Team => Assets.Load<TeamData>("TeamData");
+    public static Player Player => (Player)Team.players.allMember[0];
+    public static Team Enemies => Team.enemies;
+    public static UI UI => GameObject.Find("UI").GetComponent<UI>();
+    public static GameObject Selected => UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject;
+
+    // The battle scene on its own, up to the player's first choice.
+    public static void Battle()
+    {
+        Scene("batlescene");
+        Assert.True(Until(() => Logged("行動選択")));
+        Frames(2);
+    }
+
     public static void Scene(string name)
     {
         Engine.Reset();
+        Data();
+        Team.players = null;
         Engine.LoadScene(name);
     }
 
