@@ -40,6 +40,7 @@ internal class SutemiState : StateScript
 
         await args.ui.showLog($"{args.target.name}のデバフ解除！Atk:{st.Atk} Dfn:{st.Dfn}");
         Debug.Log($"{args.target.name}のデバフ解除！Atk:{st.Atk} Dfn:{st.Dfn}");
+        st.RemState(args.state);
     }
 }
 
