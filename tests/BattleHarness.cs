@@ -19,7 +19,7 @@ public abstract class BattleHarness
         enemy = (Enemy)enemies.allMember[0];
         foreach (var actor in players.allMember.Concat(enemies.allMember))
         {
-            actor.status.Hp = 1000;
+            actor.status.Hp = players.isMember(actor) ? 1000 : 100000;
             actor.battleStatus.reset(actor.status);
             actor.battleStatus.Sat = 0;
         }
