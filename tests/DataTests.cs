@@ -101,7 +101,9 @@ public class DataTests
             {
                 enemy.battleStatus.Sp = sp;
                 enemy.skills.resetAdditionalCost();
+#pragma warning disable xUnit1031 // selectAction completes at once
                 var (action, _) = new COM().selectAction(enemy, new Team(), enemies).GetAwaiter().GetResult();
+#pragma warning restore xUnit1031
                 Assert.Contains(action, enemy.skills.getList());
                 Assert.True(action.cost <= sp);
             }

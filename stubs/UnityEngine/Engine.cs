@@ -445,8 +445,7 @@ namespace UnityEngine
 
         public static bool GetKey(KeyCode key) => held.Contains(key);
 
-        public static bool GetKey(string name) =>
-            GetKey(name == "return" || name == "enter" ? KeyCode.Return : Enum.Parse<KeyCode>(name, true));
+        public static bool GetKey(string name) => GetKey(Enum.Parse<KeyCode>(name, true));
 
         internal static bool GetKeyDown(KeyCode key) => down.Contains(key);
 
