@@ -44,7 +44,8 @@ public class StartTests
         Assert.True(Play.Until(() =>
         {
             if (Choosing) TakeAttack();
-            return Play.Screen.Contains("LogText: YOU WIN") || Play.Screen.Contains("LogText: YOU LOSE");
+            var screen = Play.Screen;
+            return screen.Contains("LogText: YOU WIN") || screen.Contains("LogText: YOU LOSE");
         }, 100000));
         Assert.Contains(Debug.logged, l => l.StartsWith("Time: ") && l.Contains("が発動！"));
         Assert.True(Play.Until(() => Engine.sceneName == "menu"));
