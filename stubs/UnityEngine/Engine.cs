@@ -198,7 +198,7 @@ namespace UnityEngine
             if (!go.activeInHierarchy) return;
             foreach (var c in go.components.ToArray())
                 if (!c.awoken) Awaken(c);
-                else if (c is Behaviour b && b.enabled) Call(c, "OnEnable");
+                else if (!(c is Behaviour b) || b.enabled) Call(c, "OnEnable");
             foreach (var child in go.transform.children.ToArray()) Activate(child.gameObject);
         }
 
