@@ -28,6 +28,20 @@ public static class Play
     public static UI UI => GameObject.Find("UI").GetComponent<UI>();
     public static GameObject Selected => UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject;
 
+    public static UISelectAction SelectAction => GameObject.Find("UI/SelectAction").GetComponent<UISelectAction>();
+
+    // The action menu waits for the player's choice.
+    public static bool Choosing =>
+        GameObject.Find("UI/SelectAction") && !SelectAction.methodCompleted && SelectAction.GetComponent<Canvas>().enabled;
+
+    // Takes an affordable attack: the first one, or the next interactable one below it.
+    public static void TakeAttack()
+    {
+        Press(KeyCode.Return);
+        if (!Selected.GetComponent<UnityEngine.UI.Button>().interactable) Press(KeyCode.DownArrow);
+        Press(KeyCode.Return);
+    }
+
     // The battle scene on its own, up to the player's first choice.
     public static void Battle()
     {

@@ -292,14 +292,9 @@ public class SkillTests : BattleHarness
     public void FiveChuStatesEndTheBattle()
     {
         for (var i = 0; i < 5; i++) AddState(player, "ChuState");
-        var select = GameObject.Find("UI/SelectAction").GetComponent<UISelectAction>();
         Assert.True(Play.Until(() =>
         {
-            if (!select.methodCompleted && select.GetComponent<Canvas>().enabled)
-            {
-                Play.Press(KeyCode.Return);
-                Play.Press(KeyCode.Return);
-            }
+            if (Play.Choosing) Play.TakeAttack();
             return Play.Logged("おどってないよるをしらない！WIN！");
         }));
         Play.Frames(100);

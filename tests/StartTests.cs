@@ -7,19 +7,6 @@ using Xunit;
 // The start: the menu and the battle scene, keys pressed as a player would.
 public class StartTests
 {
-    private static UISelectAction SelectAction => GameObject.Find("UI/SelectAction").GetComponent<UISelectAction>();
-
-    private static bool Choosing =>
-        GameObject.Find("UI/SelectAction") && !SelectAction.methodCompleted && SelectAction.GetComponent<Canvas>().enabled;
-
-    // Takes an affordable attack: the first one, or the next interactable one below it.
-    private static void TakeAttack()
-    {
-        Play.Press(KeyCode.Return);
-        if (!Play.Selected.GetComponent<Button>().interactable) Play.Press(KeyCode.DownArrow);
-        Play.Press(KeyCode.Return);
-    }
-
     [Fact]
     public void RightShowsTheSecondCharacterAndEnterStartsTheBattleWithExactlyThatPlayer()
     {
@@ -43,7 +30,7 @@ public class StartTests
         Play.Press(KeyCode.Return);
         Assert.True(Play.Until(() =>
         {
-            if (Choosing) TakeAttack();
+            if (Play.Choosing) Play.TakeAttack();
             var screen = Play.Screen;
             return screen.Contains("LogText: YOU WIN") || screen.Contains("LogText: YOU LOSE");
         }, 100000));
@@ -59,8 +46,8 @@ public class StartTests
     {
         Play.Battle();
         Play.Player.battleStatus.Sp = 4;
-        TakeAttack();
-        Assert.True(Play.Until(() => Choosing));
+        Play.TakeAttack();
+        Assert.True(Play.Until(() => Play.Choosing));
         Assert.Contains("残りSP:2", Play.Screen);
         Play.Press(KeyCode.Return);
         var zangodou = GameObject.Find("UI/SelectAction/Attack/Button1");
@@ -71,7 +58,7 @@ public class StartTests
         Assert.Contains("SkillHelpUI/Text: 消費SP2。", Play.Screen);
         UnityEngine.EventSystems.EventSystem.current.SetSelectedGameObject(zangodou);
         Play.Press(KeyCode.Return);
-        Assert.False(SelectAction.methodCompleted);
+        Assert.False(Play.SelectAction.methodCompleted);
         Play.Press(KeyCode.Escape);
         Assert.Equal("攻撃", Play.Selected.name);
         Assert.DoesNotContain("Button1/Text", Play.Screen);
@@ -94,7 +81,7 @@ public class StartTests
         Play.Enemies.allMember[second].battleStatus.Hp = 0;
         Play.Press(KeyCode.RightArrow);
         Assert.True(X(target.selectTarget()) > X(second));
-        TakeAttack();
+        Play.TakeAttack();
         Assert.True(Play.Until(() => Play.Logged("リファルス 15:")));
         Assert.Equal(Play.Enemies.allMember[target.selectTarget()], Play.UI.GetComponentInChildren<UITimeline>()
             .GetComponentsInChildren<UITask>().Select(t => t.getTask()).First(t => t.user == Play.Player).target);
@@ -111,7 +98,7 @@ public class StartTests
         Play.Press(KeyCode.Return);
         Assert.True(Play.Until(() =>
         {
-            if (Choosing) TakeAttack();
+            if (Play.Choosing) Play.TakeAttack();
             return Play.Logged("Time: 10 相殺が発生した！") && Play.Logged("遠慮はいらんぞ！");
         }));
         Assert.False(Play.Logged("遠慮はいらんぞ？！攻撃してくれよ！"));
@@ -127,7 +114,7 @@ public class StartTests
             t => Assert.True(t.transform.GetChild(5).GetComponent<Image>().enabled));
         Assert.True(Play.Until(() =>
         {
-            if (Choosing) TakeAttack();
+            if (Play.Choosing) Play.TakeAttack();
             return Debug.logged.Count(l => l.StartsWith("Time: ")) >= 5;
         }));
         Play.Frames(1);

@@ -98,7 +98,6 @@ namespace UnityEngine
         private static void Build(string name)
         {
             foreach (var root in roots.ToArray()) Kill(root);
-            roots.Clear();
             sceneName = name;
             scenes[name]();
         }
@@ -114,13 +113,13 @@ namespace UnityEngine
                     if (c is MonoBehaviour mb) mb.routines.Clear();
                 }
             doomed.Clear();
-            behaviours.RemoveAll(b => b.destroyed);
             if (pendingScene != null)
             {
                 var name = pendingScene;
                 pendingScene = null;
                 Build(name);
             }
+            behaviours.RemoveAll(b => b.destroyed);
         }
 
         internal static void Destroy(Object o)
