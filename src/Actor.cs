@@ -43,7 +43,9 @@ public class Actor
     public async UniTask singleHeal(Task task, UI ui, int Atk = 0, int Dfn = 0, int Size = 0, int Factor = 0,
         ElementType Element = ElementType.Nomal)
     {
+        var hp = battleStatus.Hp;
         var heal = await damage(task, ui, Atk, Dfn, Size, Factor, Element);
+        battleStatus.Hp = hp + heal;
         await ui.heal((this, heal));
     }
 

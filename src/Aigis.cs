@@ -33,15 +33,17 @@ class Aigis : MagicScript
 			// A swap needs a predecessor, so a task already at index 0 stays put; the loop breaks
 			// after one swap, so the task moves by only one slot.
 			if(args.task == task && index > 0){
+				//一個前の時間
+				int time = args.timeline.tasks[index-1].time;
 				//一個前の値を渡す
 				args.timeline.tasks[index] = args.timeline.tasks[index-1];
 				//index時間を渡す
-				args.timeline.tasks[index].time = args.timeline.tasks[index-1].time;
+				args.timeline.tasks[index].time = args.task.time;
 
 				//一個前に自分を置く
 				args.timeline.tasks[index-1] = args.task;
 				//一個前に自分の時間を置く
-				args.timeline.tasks[index-1].time = args.task.time;
+				args.timeline.tasks[index-1].time = time;
 				break;
 			}
 			index++;

@@ -225,6 +225,9 @@ internal class BattleManager : MonoBehaviour
             if (ChuNum >= 5)
             {
                 Debug.Log("おどってないよるをしらない！WIN！");
+                await ui.showLog("YOU WIN");
+                moveToScene();
+                ui.UIfinishBattle();
                 break;
             }
 

@@ -75,9 +75,9 @@ class Humanism : MagicScript
             {
                 is_after_me = true;
             }
-            if (is_after_me && args.task.targetTeam.isMember(task.user) && !isInTasks(tasks,args.task.user))
+            if (is_after_me && args.task.targetTeam.isMember(task.user) && !isInTasks(tasks,task.user))
             {
-                tasks.Add(args.task);
+                tasks.Add(task);
             }
         }
         foreach(Task task in tasks){
@@ -95,14 +95,14 @@ class Humanism : MagicScript
             {
                 is_after_me = true;
             }
-            if(is_after_me && task.user == args.task.user){
+            if(is_after_me && task != args.task && task.user == args.task.user){
                 my_next_task = task;
             }
         }
         if(my_next_task == null){
             my_amari_time = args.task.time - args.task.user.battleStatus.Sp;
         }else{
-            my_amari_time = my_next_task.time - my_next_task.time;
+            my_amari_time = args.task.time - my_next_task.time;
         }
         
         if(my_amari_time < sum_time){

@@ -111,7 +111,7 @@ class Necessita : MagicScript
         }
         else
         {
-            my_amari_time_net = my_next_task.time - my_next_task.time;
+            my_amari_time_net = args.task.time - my_next_task.time;
         }
 
         int damage = my_amari_time_net - my_team_net;

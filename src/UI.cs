@@ -188,7 +188,7 @@ public class UI : MonoBehaviour
         }
         UIHeal.setActive(true);
         Vector3 myposition = Actors3D.getActorTransform(tuple.Item1);
-        UIDamage.SetPosition(tuple.Item1, Enemies, myposition);
+        UIHeal.SetPosition(tuple.Item1, Enemies);
         string heal = tuple.Item2.ToString();
         UIHeal.setText(heal);
         await UniTask.Delay(1000);

@@ -15,10 +15,11 @@ class Yasakani : MagicScript
         {
             if (args.task == task && i > 0)
             {
+                int time = args.timeline.tasks[i - 1].time;
                 args.timeline.tasks[i] = args.timeline.tasks[i - 1];
-                args.timeline.tasks[i].time = args.timeline.tasks[i - 1].time;
+                args.timeline.tasks[i].time = args.task.time;
                 args.timeline.tasks[i - 1] = args.task;
-                args.timeline.tasks[i - 1].time = args.task.time;
+                args.timeline.tasks[i - 1].time = time;
                 break;
             }
             i++;

@@ -76,9 +76,11 @@ public class SkillTests : BattleHarness
             var task = Add(name, player, enemy, 10);
             Before(task);
             Assert.Equal(new[] { first, task, second }, timeline.tasks);
+            Assert.Equal(new[] { 12, 11, 10 }, timeline.tasks.Select(t => t.time));
             Before(task);
             Before(task);
             Assert.Equal(new[] { task, first, second }, timeline.tasks);
+            Assert.Equal(new[] { 12, 11, 10 }, timeline.tasks.Select(t => t.time));
         }
     }
 
@@ -102,6 +104,31 @@ public class SkillTests : BattleHarness
             Assert.Equal(new[] { only, task }, timeline.tasks);
             Assert.Equal(14, only.time);
         }
+    }
+
+    [Fact]
+    public void HumanismHitsOnlyWhenItsUsersTimeToItsNextTaskCoversTheEnemiesTimeLeft()
+    {
+        player.battleStatus.Sp = 0;
+        enemy.battleStatus.Sp = 8;
+        var task = Add("ヒューマニズム", player, enemy, 13);
+        Add("通常攻撃", enemy, player, 12);
+        var next = Add("瞬撃", player, enemy, 3);
+        Assert.True(Taken(enemy, () => Exec(task)) > 0);
+        next.time = 11;
+        Assert.Equal(0, Taken(enemy, () => Exec(task)));
+    }
+
+    [Fact]
+    public void AHealRaisesTheTargetsHpAndShowsAtItsPlace()
+    {
+        var e = enemy.battleStatus;
+        e.Hp -= 500;
+        var hp = e.Hp;
+        Play.Run(() => enemy.singleHeal(Add("通常攻撃", player, enemy, 10), Play.UI));
+        Assert.Equal(Hit(player, player.battleStatus.Atk, e.Dfn, 10), e.Hp - hp);
+        var index = enemies.getActiveMember().IndexOf(enemy);
+        Assert.Equal(new Vector3((index - 2) * 200, 300, 0), GameObject.Find("UI/Heal").GetComponent<RectTransform>().localPosition);
     }
 
     [Theory]
@@ -297,7 +324,8 @@ public class SkillTests : BattleHarness
             if (Play.Choosing) Play.TakeAttack();
             return Play.Logged("おどってないよるをしらない！WIN！");
         }));
-        Play.Frames(100);
+        Assert.True(Play.Until(() => Play.Screen.Contains("LogText: YOU WIN")));
+        Assert.True(Play.Until(() => Engine.sceneName == "menu"));
         Assert.Single(Debug.logged, l => l.StartsWith("行動選択"));
     }
 }
