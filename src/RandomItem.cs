@@ -27,6 +27,7 @@ class RandomItem : AttackScript
 	public override async UniTask exec(ActionArgs args){
 
 		await args.ui.showLog("てってれー");
+		if (args.task.user.items.getList().Count == 0) return;
 		System.Random rnd = new System.Random();
 		int n = rnd.Next(args.task.user.items.getList().Count);
 		await args.ui.showLog(args.task.user.items.getList()[n].name + "!");

@@ -63,6 +63,11 @@ public class UIActionSlot : MonoBehaviour
             CommandText.text = slot[i].name;
             actionButton.action = slot[i];
         }
+        for(int i = slot.Count;i < command.Count;i++)
+        {
+            command[i].interactable = false;
+            command[i].GetComponentInChildren<TMP_Text>().text = "";
+        }
     }
     public void setActive(bool boolean)
     {

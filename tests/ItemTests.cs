@@ -25,5 +25,17 @@ public class ItemTests : BattleHarness
         player.items.remAction(player.items.getList().Single(i => i.name == "スパイダーネット"));
         Assert.Equal(40, Taken(enemy, () => Exec(Add("ランダムアイテム", player, enemy, 10))));
         Assert.True(Play.Logged("固定ダメージをくらぇぇぇ！"));
+        player.items.remAction(player.items.getList().Single());
+        Assert.Equal(0, Taken(enemy, () => Exec(Add("ランダムアイテム", player, enemy, 8))));
+    }
+
+    [Fact]
+    public void AnItemGoneFromTheListLeavesNoButtonToTake()
+    {
+        var slot = GameObject.Find("UI/SelectAction/Item").GetComponent<UIActionSlot>();
+        player.items.remAction(player.items.getList()[1]);
+        slot.setOptions(player.items.getList(ActionType.Item), player.battleStatus.Sp);
+        Assert.False(slot.command[1].interactable);
+        Assert.Equal("", slot.command[1].GetComponentInChildren<TMPro.TMP_Text>().text);
     }
 }
