@@ -3,6 +3,7 @@ using UnityEngine;
 
 public abstract class Action
 {
+    private static readonly System.Random random = new System.Random();
     private int Cost;
 
     protected Action(ActionData data)
@@ -44,7 +45,6 @@ public abstract class Action
 
     public void setAdditionalCost()
     {
-        var random = new System.Random();
         additionalCost = random.Next(0, maxAdditionalCost);
     }
 

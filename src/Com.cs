@@ -5,6 +5,8 @@ using Random = System.Random;
 
 public class COM
 {
+    private static readonly Random random = new Random();
+
     struct args
     {
         public Enemy enemy;
@@ -140,14 +142,12 @@ public class COM
         var actions = args.enemy.skills.getList();
         var actionList = new List<Action>();
 
-        var rand = new Random();
-
         // 使えるSPのアクションを取得
         for (var i = 0; i < actions.Count; i++)
             if (args.enemy.battleStatus.Sp >= actions[i].cost)
                 actionList.Add(actions[i]);
 
-        var result = rand.Next(actionList.Count);
+        var result = random.Next(actionList.Count);
 
         return (actionList[result], null);
     }

@@ -57,6 +57,7 @@ public class InfoUI : MonoBehaviour
         currentHPText.text = initialcurrentHPValue.ToString();
         }
         float initialFillAmount = bar.fillAmount;
+        float initialHP = initialcurrentHPValue;
         float startTime = Time.time;
 
         while (Time.time - startTime < animationSpeed)
@@ -67,7 +68,7 @@ public class InfoUI : MonoBehaviour
             bar.fillAmount = Mathf.Lerp(initialFillAmount, targetHP, fraction);
             
             // HPの数値も同様に変化させる
-            float displayHP = Mathf.Lerp(initialcurrentHPValue, currentHPValue, fraction);
+            float displayHP = Mathf.Lerp(initialHP, currentHPValue, fraction);
             currentHPText.text = Mathf.Round(displayHP).ToString();
 
             yield return null;

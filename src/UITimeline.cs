@@ -56,7 +56,7 @@ public class UITimeline : MonoBehaviour{
         sortList.Sort((a,b)=>{
             //playerが先
             if(a.user==player){
-                return 1;
+                return b.user==player ? 0 : 1;
             }
             if(b.user==player){
                 return -1;
