@@ -187,7 +187,6 @@ public class UI : MonoBehaviour
             infoUI.ChangeHPBar(HpUIs[tuple.Item1], tuple.Item1.battleStatus.MaxHp, tuple.Item1.battleStatus.Hp);
         }
         UIHeal.setActive(true);
-        Vector3 myposition = Actors3D.getActorTransform(tuple.Item1);
         UIHeal.SetPosition(tuple.Item1, Enemies);
         string heal = tuple.Item2.ToString();
         UIHeal.setText(heal);
