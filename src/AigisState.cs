@@ -14,9 +14,9 @@ class AigisState : StateScript
         if (n == 0)
         {
             buff = (int)(st.Dfn * 0.5f);
-            int bt = st.Dfn;
+            int beforeDfn = st.Dfn;
             st.Dfn += buff;
-            buff = st.Dfn - bt;
+            buff = st.Dfn - beforeDfn;
             beforeHp = st.Hp;
 
             Debug.Log(string.Format("防御力50%アップ！ Dfn:{0}", st.Dfn));

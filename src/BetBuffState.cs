@@ -13,9 +13,9 @@ class BetBuffState : StateScript
         if (n == 0)
         {
             buff = (int)(st.Atk * 0.2f);
-            int bt = st.Atk;
+            int beforeAtk = st.Atk;
             st.Atk += buff;
-            buff = st.Atk - bt;
+            buff = st.Atk - beforeAtk;
 
             Debug.Log(string.Format("攻撃力20%アップ Atk:{0}", st.Atk));
             await args.ui.showLog(string.Format("{0} の 攻撃力が20%アップ Atk:{1}", args.target.name, st.Atk));

@@ -16,9 +16,9 @@ class BetDebuffState : StateScript
         if (n == 0)
         {
             buff = (int)(st.Atk * 0.2f);
-            int bt = st.Atk;
+            int beforeAtk = st.Atk;
             st.Atk -= buff;
-            buff = bt - st.Atk;
+            buff = beforeAtk - st.Atk;
 
             Debug.Log(string.Format("攻撃力20%ダウン Atk:{0}", st.Atk));
             await args.ui.showLog(string.Format("攻撃力20%ダウン Atk:{0}", st.Atk));

@@ -16,9 +16,9 @@ class CallBuffState : StateScript
         if (n == 0)
         {
             buff = (int)(st.Matk * 0.2f);
-            int bt = st.Matk;
+            int beforeMatk = st.Matk;
             st.Matk += buff;
-            buff = st.Matk - bt;
+            buff = st.Matk - beforeMatk;
 
             Debug.Log(string.Format("魔攻20%アップ Matk:{0}", st.Matk));
             await args.ui.showLog(string.Format("魔攻20%アップ Matk:{0}", st.Matk));

@@ -14,9 +14,9 @@ class CallDebuffState : StateScript
         if (n == 0)
         {
             debuff = (int)(st.Matk * 0.2f);
-            int bt = st.Matk;
+            int beforeMatk = st.Matk;
             st.Matk -= debuff;
-            debuff = bt - st.Matk;
+            debuff = beforeMatk - st.Matk;
 
             Debug.Log(string.Format("魔攻20%ダウン Matk:{0}", st.Matk));
             await args.ui.showLog(string.Format("魔攻20%ダウン Matk:{0}", st.Matk));

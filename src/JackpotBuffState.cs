@@ -17,30 +17,22 @@ class JackpotBuffState : StateScript
             await args.ui.showLog("全ステータス20%アップ！");
             BattleStatus st = args.target.battleStatus;
 
-            if (n == 0)
-            {
-                atkBuff = (int)(st.Atk * 0.2f);
-                matkBuff = (int)(st.Matk * 0.2f);
-                dfnBuff = (int)(st.Dfn * 0.2f);
-                mdfnBuff = (int)(st.Mdfn * 0.2f);
-                int bt;
-                int bt1;
-                int bt2;
-                int bt3;
-
-                bt = st.Atk;
-                bt1 = st.Matk;
-                bt2 = st.Dfn;
-                bt3 = st.Mdfn;
-                st.Atk += atkBuff;
-                st.Matk += matkBuff;
-                st.Dfn += dfnBuff;
-                st.Mdfn += mdfnBuff;
-                atkBuff = st.Atk - bt;
-                matkBuff = st.Matk - bt1;
-                dfnBuff = st.Dfn - bt2;
-                mdfnBuff = st.Mdfn - bt3;
-            }
+            atkBuff = (int)(st.Atk * 0.2f);
+            matkBuff = (int)(st.Matk * 0.2f);
+            dfnBuff = (int)(st.Dfn * 0.2f);
+            mdfnBuff = (int)(st.Mdfn * 0.2f);
+            int beforeAtk = st.Atk;
+            int beforeMatk = st.Matk;
+            int beforeDfn = st.Dfn;
+            int beforeMdfn = st.Mdfn;
+            st.Atk += atkBuff;
+            st.Matk += matkBuff;
+            st.Dfn += dfnBuff;
+            st.Mdfn += mdfnBuff;
+            atkBuff = st.Atk - beforeAtk;
+            matkBuff = st.Matk - beforeMatk;
+            dfnBuff = st.Dfn - beforeDfn;
+            mdfnBuff = st.Mdfn - beforeMdfn;
         }
 
         n++;

@@ -21,23 +21,18 @@ class JackpotDebuffState : StateScript
             matkBuff = (int)(st.Matk * 0.2f);
             dfnBuff = (int)(st.Dfn * 0.2f);
             mdfnBuff = (int)(st.Mdfn * 0.2f);
-            int bt;
-            int bt1;
-            int bt2;
-            int bt3;
-
-            bt = st.Atk;
-            bt1 = st.Matk;
-            bt2 = st.Dfn;
-            bt3 = st.Mdfn;
+            int beforeAtk = st.Atk;
+            int beforeMatk = st.Matk;
+            int beforeDfn = st.Dfn;
+            int beforeMdfn = st.Mdfn;
             st.Atk -= atkBuff;
             st.Matk -= matkBuff;
             st.Dfn -= dfnBuff;
             st.Mdfn -= mdfnBuff;
-            atkBuff = bt - st.Atk;
-            matkBuff = bt1 - st.Matk;
-            dfnBuff = bt2 - st.Dfn;
-            mdfnBuff = bt3 - st.Mdfn;
+            atkBuff = beforeAtk - st.Atk;
+            matkBuff = beforeMatk - st.Matk;
+            dfnBuff = beforeDfn - st.Dfn;
+            mdfnBuff = beforeMdfn - st.Mdfn;
         }
 
         n++;

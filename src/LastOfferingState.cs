@@ -13,9 +13,9 @@ class LastOfferingState : StateScript
         if (n == 0)
         {
             buff = (int)(st.Atk * 0.5f);
-            int bt = st.Atk;
+            int beforeAtk = st.Atk;
             st.Atk += buff;
-            buff = st.Atk - bt;
+            buff = st.Atk - beforeAtk;
         }
 
         n++;

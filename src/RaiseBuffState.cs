@@ -16,13 +16,13 @@ class RaiseBuffState : StateScript
         {
             buff = (int)(st.Dfn * 0.2f);
             mbuff = (int)(st.Mdfn * 0.2f);
-            int bt = st.Dfn;
-            int bt1 = st.Mdfn;
+            int beforeDfn = st.Dfn;
+            int beforeMdfn = st.Mdfn;
 
             st.Dfn += buff;
             st.Mdfn += mbuff;
-            buff = st.Dfn - bt;
-            mbuff = st.Mdfn - bt1;
+            buff = st.Dfn - beforeDfn;
+            mbuff = st.Mdfn - beforeMdfn;
         }
 
         n++;

@@ -17,13 +17,13 @@ class RaiseDebuffState : StateScript
         {
             buff = (int)(st.Dfn * 0.2f);
             mbuff = (int)(st.Mdfn * 0.2f);
-            int bt = st.Dfn;
-            int bt1 = st.Mdfn;
+            int beforeDfn = st.Dfn;
+            int beforeMdfn = st.Mdfn;
 
             st.Dfn -= buff;
             st.Mdfn -= mbuff;
-            buff = bt - st.Dfn;
-            mbuff = bt1 - st.Mdfn;
+            buff = beforeDfn - st.Dfn;
+            mbuff = beforeMdfn - st.Mdfn;
         }
 
         n++;

@@ -17,34 +17,34 @@ class SabotageState : StateScript
         switch (index)
         {
             case 0:
-                int btn = (int)(st.Atk * factor);
-                int bt = st.Atk;
-                st.Atk -= btn;
-                debuffs[index] = bt - st.Atk;
+                int atkDebuff = (int)(st.Atk * factor);
+                int beforeAtk = st.Atk;
+                st.Atk -= atkDebuff;
+                debuffs[index] = beforeAtk - st.Atk;
                 Debug.Log(target.name + "の攻撃力がさがった！");
                 await ui.showLog(target.name + "の攻撃力がさがった！");
                 break;
             case 1:
-                int dtn = (int)(st.Dfn * factor);
-                int bt1 = st.Dfn;
-                st.Dfn -= dtn;
-                debuffs[index] = bt1 - st.Dfn;
+                int dfnDebuff = (int)(st.Dfn * factor);
+                int beforeDfn = st.Dfn;
+                st.Dfn -= dfnDebuff;
+                debuffs[index] = beforeDfn - st.Dfn;
                 Debug.Log(target.name + "の防御力がさがった！");
                 await ui.showLog(target.name + "の防御力がさがった！");
                 break;
             case 2:
-                int ntn = (int)(st.Matk * factor);
-                int bt2 = st.Matk;
-                st.Matk -= ntn;
-                debuffs[index] = bt2 - st.Matk;
+                int matkDebuff = (int)(st.Matk * factor);
+                int beforeMatk = st.Matk;
+                st.Matk -= matkDebuff;
+                debuffs[index] = beforeMatk - st.Matk;
                 Debug.Log(target.name + "の魔法攻撃力がさがった！");
                 await ui.showLog(target.name + "の魔法攻撃力がさがった！");
                 break;
             case 3:
-                int atn = (int)(st.Mdfn * factor);
-                int bt3 = st.Mdfn;
-                st.Mdfn -= atn;
-                debuffs[index] = bt3 - st.Mdfn;
+                int mdfnDebuff = (int)(st.Mdfn * factor);
+                int beforeMdfn = st.Mdfn;
+                st.Mdfn -= mdfnDebuff;
+                debuffs[index] = beforeMdfn - st.Mdfn;
                 Debug.Log(target.name + "の魔法防御力がさがった！");
                 await ui.showLog(target.name + "の魔法防御力がさがった！");
                 break;

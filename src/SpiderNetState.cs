@@ -3,9 +3,9 @@ using UnityEngine;
 
 class SpiderNetState : StateScript
 {
-    string s = "";
+    string buffedStat = "";
     int n = 0;
-    int buff1 = 0;
+    int buff = 0;
 
     public override async UniTask endTask(StateArgs args)
     {
@@ -19,34 +19,34 @@ class SpiderNetState : StateScript
 
             if (st.Atk == Mathf.Min(st.Atk, st.Dfn, st.Matk, st.Mdfn))
             {
-                s = "a";
-                buff1 = st.Atk;
-                st.Atk += buff1;
-                buff1 = st.Atk - buff1;
+                buffedStat = "a";
+                buff = st.Atk;
+                st.Atk += buff;
+                buff = st.Atk - buff;
                 Debug.Log(string.Format("Atk上昇: {0}", st.Atk));
             }
             else if (st.Dfn == Mathf.Min(st.Atk, st.Dfn, st.Matk, st.Mdfn))
             {
-                s = "d";
-                buff1 = st.Dfn;
-                st.Dfn += buff1;
-                buff1 = st.Dfn - buff1;
+                buffedStat = "d";
+                buff = st.Dfn;
+                st.Dfn += buff;
+                buff = st.Dfn - buff;
                 Debug.Log(string.Format("Dfn上昇: {0}", st.Dfn));
             }
             else if (st.Matk == Mathf.Min(st.Atk, st.Dfn, st.Matk, st.Mdfn))
             {
-                s = "ma";
-                buff1 = st.Matk;
-                st.Matk += buff1;
-                buff1 = st.Matk - buff1;
+                buffedStat = "ma";
+                buff = st.Matk;
+                st.Matk += buff;
+                buff = st.Matk - buff;
                 Debug.Log(string.Format("Matk上昇: {0}", st.Matk));
             }
             else if (st.Mdfn == Mathf.Min(st.Atk, st.Dfn, st.Matk, st.Mdfn))
             {
-                s = "md";
-                buff1 = st.Mdfn;
-                st.Mdfn += buff1;
-                buff1 = st.Mdfn - buff1;
+                buffedStat = "md";
+                buff = st.Mdfn;
+                st.Mdfn += buff;
+                buff = st.Mdfn - buff;
                 Debug.Log(string.Format("Mdfn上昇: {0}", st.Mdfn));
             }
         }
@@ -60,21 +60,21 @@ class SpiderNetState : StateScript
         await args.ui.showLog("蜘蛛の糸が解除！");
         BattleStatus st = args.target.battleStatus;
 
-        if (s == "a")
+        if (buffedStat == "a")
         {
-            st.Atk -= buff1;
+            st.Atk -= buff;
         }
-        if (s == "d")
+        if (buffedStat == "d")
         {
-            st.Dfn -= buff1;
+            st.Dfn -= buff;
         }
-        if (s == "ma")
+        if (buffedStat == "ma")
         {
-            st.Matk -= buff1;
+            st.Matk -= buff;
         }
-        if (s == "md")
+        if (buffedStat == "md")
         {
-            st.Mdfn -= buff1;
+            st.Mdfn -= buff;
         }
 
         await UniTask.Yield();
