@@ -12,9 +12,9 @@ class DoomsDayState : StateScript
         {
             await args.ui.showLog("DoomsDayの遅延効果発動！");
 
-            Magic mag = (Magic)MagicList.getData("DoomsDaySub").getInstance();
-            ActionArgs ardex = new ActionArgs(new Task(mag, args.state.user, args.target, null, null), args.timeline, args.ui);
-            await mag.exec(ardex);
+            var mag = MagicList.getData("DoomsDaySub").getInstance();
+            ActionArgs actionArgs = new ActionArgs(new Task(mag, args.state.user, args.target, null, null), args.timeline, args.ui);
+            await mag.exec(actionArgs);
 
             st.RemState(args.state);
         }

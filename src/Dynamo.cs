@@ -33,14 +33,14 @@ class Dynamo : MagicScript
             }
             int index_1 = random.Next(list.Count);
             int index_2 = (index_1 + 1 + random.Next(list.Count - 2)) % list.Count;
-            Task tmp = args.timeline.tasks[list[index_1]];
-            Task tmp2 = args.timeline.tasks[list[index_2]];
-            int time = tmp.time;
-            int time2 = tmp2.time;
-            args.timeline.tasks[list[index_1]] = tmp2;
-            args.timeline.tasks[list[index_1]].time = time;
-            args.timeline.tasks[list[index_2]] = tmp;
-            args.timeline.tasks[list[index_2]].time = time2;
+            Task task1 = args.timeline.tasks[list[index_1]];
+            Task task2 = args.timeline.tasks[list[index_2]];
+            int task1Time = task1.time;
+            int task2Time = task2.time;
+            args.timeline.tasks[list[index_1]] = task2;
+            args.timeline.tasks[list[index_1]].time = task1Time;
+            args.timeline.tasks[list[index_2]] = task1;
+            args.timeline.tasks[list[index_2]].time = task2Time;
         }
 
     }

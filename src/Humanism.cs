@@ -9,7 +9,7 @@ class Humanism : MagicScript
     {
         Debug.Log("ヒューマニズムの効果によりタイムラインが書き換えられた！");
         await args.ui.showLog("ヒューマニズムの効果によりタイムラインが書き換えられた！");
-        System.Collections.Generic.List<int> list = new List<int>();
+        List<int> list = new List<int>();
         int i = 0;
         foreach (var task in args.timeline.tasks)
         {
@@ -38,14 +38,14 @@ class Humanism : MagicScript
             {
                 index_2 = (index_1 + 1 + random.Next(list.Count - 2)) % list.Count;
             }
-            Task tmp = args.timeline.tasks[list[index_1]];
-            Task tmp2 = args.timeline.tasks[list[index_2]];
-            int time = tmp.time;
-            int time2 = tmp2.time;
-            args.timeline.tasks[list[index_1]] = tmp2;
-            args.timeline.tasks[list[index_1]].time = time;
-            args.timeline.tasks[list[index_2]] = tmp;
-            args.timeline.tasks[list[index_2]].time = time2;
+            Task task1 = args.timeline.tasks[list[index_1]];
+            Task task2 = args.timeline.tasks[list[index_2]];
+            int task1Time = task1.time;
+            int task2Time = task2.time;
+            args.timeline.tasks[list[index_1]] = task2;
+            args.timeline.tasks[list[index_1]].time = task1Time;
+            args.timeline.tasks[list[index_2]] = task1;
+            args.timeline.tasks[list[index_2]].time = task2Time;
         }
 
     }

@@ -24,7 +24,6 @@ class ModeShrug : AttackScript
 	public override async UniTask exec(ActionArgs args){
 		Debug.Log("固定ダメージをくらぇぇぇ！");
 		await args.ui.showLog("安定した一撃が迸る！");
-		Actor user = args.task.user;
 		Actor target = args.task.target;
 		await args.ui.damage((target, 40));
 		target.battleStatus.Hp -= 40;
