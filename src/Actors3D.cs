@@ -107,17 +107,17 @@ public struct ActorData3D
         playerMaterial.SetTexture("_BaseMap", img);
         plane.GetComponent<Renderer>().material = playerMaterial;
 
-        gr = actor;
-        gs = plane;
+        actorValue = actor;
+        planeValue = plane;
 
         v3 = plane.transform.position;
     }
 
-    private readonly Actor gr;
+    private readonly Actor actorValue;
 
-    public Actor actor => gr;
+    public Actor actor => actorValue;
 
-    private readonly GameObject gs;
+    private readonly GameObject planeValue;
 
-    public GameObject plane => gs;
+    public GameObject plane => planeValue;
 }

@@ -134,8 +134,7 @@ internal class BattleManager : MonoBehaviour
             // actionのbefore(主観タイム)を先に実行する
             foreach (var task in timeline.tasks.ToArray())
             {
-                ActionArgs args = null;
-                args = new ActionArgs(task, timeline, ui);
+                var args = new ActionArgs(task, timeline, ui);
                 await task.action.beforeExec(args);
             }
 
@@ -144,7 +143,7 @@ internal class BattleManager : MonoBehaviour
             // タイムラインをロック
             ui.UITimeline.locked = true;
 
-            var sosaiTime = 0;
+            var sousaiTime = 0;
 
             foreach (var task in timeline.tasks)
             {
@@ -156,14 +155,14 @@ internal class BattleManager : MonoBehaviour
                 {
                     if (isSousai(timeline, task.time))
                     {
-                        if (sosaiTime != task.time)
+                        if (sousaiTime != task.time)
                         {
                             Debug.Log($"Time: {task.time} 相殺が発生した！");
                             await ui.showLog($"Time: {task.time}\n 相殺が発生した！");
                         }
 
                         ui.UITimeline.sousai(task);
-                        sosaiTime = task.time;
+                        sousaiTime = task.time;
                         Debug.Log($"{task.action.name}");
                         await task.action.OnSousai(args);
                     }

@@ -19,8 +19,6 @@ public class Enemy : Actor
             skills.addAction(action);
         }
 
-
-        name = param.name;
         status.Atk = param.atk;
         status.Dfn = param.dfn;
         status.Mdfn = param.mdfn;

@@ -24,8 +24,7 @@ public class StateData : ScriptableObject
         Debug.Log(_className);
         if (Type.GetType(_className).IsSubclassOf(typeof(T)))
         {//派生クラスかどうかを判定
-            T script = (T)ScriptableObject.CreateInstance(Type.GetType(_className));
-            return script;
+            return (T)ScriptableObject.CreateInstance(Type.GetType(_className));
         }
         throw new Exception("スクリプトの種類が違います(" + name + ")");
     }

@@ -39,8 +39,8 @@ public class Team
         }
         foreach (var (actor, actorTask) in tasks)
         {
-            var damange = await actorTask;
-            showDamages.Add((actor, damange));
+            var damage = await actorTask;
+            showDamages.Add((actor, damage));
         }
         await ui.damage(showDamages);
     }
