@@ -47,8 +47,8 @@ public class InfoUI : MonoBehaviour
         StartCoroutine(AnimateHPBar(bar));
     }
 
-    private IEnumerator AnimateUIHPBar(Image bar, bool firsttsak) {
-        if(!firsttsak)
+    private IEnumerator AnimateUIHPBar(Image bar, bool firsttask) {
+        if(!firsttask)
         {
         MaxHPUI.text = maxHPValue.ToString();
         currentHPText.text = currentHPValue.ToString();

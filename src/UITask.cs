@@ -61,10 +61,10 @@ internal class UITask : MonoBehaviour{
     /// </summary>
     /// <param name="task">表示させたいTask</param>
     /// <param name="number">Taskの表示順番</param>
-    public void setTask(Task task, int number, int maxNUmber, bool hide){
+    public void setTask(Task task, int number, int maxNumber, bool hide){
         this.task = task;
         this.number = number;
-        this.maxNumber = maxNUmber -1;
+        this.maxNumber = maxNumber -1;
         //Textを最新に
         if(hide){
             tmp.SetText("", true);
@@ -165,7 +165,7 @@ internal class UITask : MonoBehaviour{
         if(index <= number)
         {
             number++;
-            fixY += 40;
+            fixY += taskHeight;
             vec = -1;
         }else{
             vec = 0;

@@ -18,7 +18,7 @@ public class UITimeline : MonoBehaviour{
         private set;
     }
     private List<UITask> prefabs;
-    private Timeline timaline;
+    private Timeline timeline;
 
     //スクロール速度
     private float scrollspeed = 8;
