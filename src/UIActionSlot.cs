@@ -40,7 +40,7 @@ public class UIActionSlot : MonoBehaviour
         
         for(int i = 0;i < slot.Count;i++)
         {
-            TMP_Text CommandText = command[i].GetComponentInChildren<TMP_Text>(); //ボタンのテキスト部分だけ参照
+            TMP_Text buttonText = command[i].GetComponentInChildren<TMP_Text>(); //ボタンのテキスト部分だけ参照
             UIActionButton actionButton = command[i].GetComponent<UIActionButton>(); //説明文UI表示用にアクションを参照
             if(limitSp >= slot[i].cost)
             {
@@ -49,7 +49,7 @@ public class UIActionSlot : MonoBehaviour
                 if (ColorUtility.TryParseHtmlString(ActiveColor, out color))
                 {
                     // HTMLカラーコードからColorを取得できた場合はフォントの色を変更
-                    CommandText.color = color;
+                    buttonText.color = color;
                 }
             }else{
                 command[i].interactable = false;
@@ -57,10 +57,10 @@ public class UIActionSlot : MonoBehaviour
                 if (ColorUtility.TryParseHtmlString(InactiveColor, out color))
                 {
                     // HTMLカラーコードからColorを取得できた場合はフォントの色を変更
-                    CommandText.color = color;
+                    buttonText.color = color;
                 }
             }
-            CommandText.text = slot[i].name;
+            buttonText.text = slot[i].name;
             actionButton.action = slot[i];
         }
         for(int i = slot.Count;i < command.Count;i++)

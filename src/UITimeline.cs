@@ -120,13 +120,13 @@ public class UITimeline : MonoBehaviour{
             insertions.Add(UI.insertion(index));
         }
 
-        UniTask inserTo = UITask.insertTo();
+        UniTask insertTo = UITask.insertTo();
 
         foreach(UniTask task_ in insertions){
             await task_;
         }
         prefabs.Add(UITask);
-        await inserTo;
+        await insertTo;
 
         await fc;
         showTimeline((Player)task.user, timeline);
